@@ -13,6 +13,7 @@ public class CrossPromoManager : MonoBehaviour {
     public static CrossPromoManager instance;
 
     public string ID = "snoring";
+    public string urlConfig = "https://examplestudio.example/promo/CROSS_PROMO.json";
     
     private string urlTexture;
     private string urlLink;
@@ -69,7 +70,7 @@ public class CrossPromoManager : MonoBehaviour {
     }
 
     IEnumerator Load () {
-        WWW wwwID = new WWW("https://examplestudio.example/promo/CROSS_PROMO.json");
+        WWW wwwID = new WWW(urlConfig);
         yield return wwwID;
         if (wwwID.isDone) {
             loaded++;
