@@ -22,11 +22,10 @@ namespace UnityEngine
         public static Action<string> SceneBuilder;
         public static bool Quit { get; internal set; }
 
-        /// <summary>Forgets every object and starts the game from the scene, with its saved data in the folder.</summary>
+        /// <summary>Ends the game that runs, as a phone ends the app, and starts it from the scene with its saved data in the folder.</summary>
         public static void Start(Action<string> builder, string scene, string dataPath)
         {
-            foreach (GameObject go in objects.ToArray()) MarkDestroyed(go);
-            objects.Clear();
+            foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null) DestroyNow(go);
             coroutines.Clear();
             destroyQueue.Clear();
             SceneManager.Reset();
@@ -40,6 +39,7 @@ namespace UnityEngine
             SceneBuilder = builder;
             SceneManager.LoadScene(scene);
             SceneManager.ProcessPending();
+            PlayerPrefs.Flush();
         }
 
         public static void Run(float seconds)
@@ -291,18 +291,13 @@ namespace UnityEngine
             Deactivate(go);
             foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
             go.transform.SetParent(null);
-            MarkDestroyed(go);
-            objects.Remove(go);
-        }
-
-        static void MarkDestroyed(GameObject go)
-        {
             go.destroyed = true;
             foreach (Component c in go.components)
             {
                 c.destroyed = true;
                 if (c is MonoBehaviour) StopCoroutines((MonoBehaviour)c);
             }
+            objects.Remove(go);
         }
     }
 }
