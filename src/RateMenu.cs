@@ -74,7 +74,7 @@ public class RateMenu : Menu {
 		GameManager.instance.SoundClick();
 		SoundManager.PlaySfx ("MoveOut", 0.5f, "sound", false);
 		goToRateIt = false;
-		string eventName = "Rate Menu OK";
+		string eventName = "Rate Menu CANCEL";
 		Dictionary<string,object> parameters = new Dictionary<string, object>();
 		parameters.Add("Level",GameManager.instance.currentLevel);
 		AnalyticsSystem.Send(eventName,parameters);
@@ -86,7 +86,7 @@ public class RateMenu : Menu {
 		SoundManager.PlaySfx ("MoveOut", 0.5f,"sound",false);
 		LinksManager.RateIt ();
 		goToRateIt = true;
-		string eventName = "Rate Menu CANCEL";
+		string eventName = "Rate Menu OK";
 		Dictionary<string,object> parameters = new Dictionary<string, object>();
 		parameters.Add("Level",GameManager.instance.currentLevel);
 		AnalyticsSystem.Send(eventName,parameters);

@@ -72,15 +72,14 @@ namespace UnityEngine
             PlayerPrefs.Flush();
         }
 
-        // ---- input from the host; each is followed by one frame ----
+        // ---- input from the host, delivered between frames ----
 
-        public static void Tap(GameObject go) { SendToObject(go, "OnMouseDown"); Frame(); }
+        public static void Tap(GameObject go) { SendToObject(go, "OnMouseDown"); }
 
         public static void Collide(GameObject a, GameObject b)
         {
             SendToObject(a, "OnCollisionEnter2D", new Collision2D(b));
             SendToObject(b, "OnCollisionEnter2D", new Collision2D(a));
-            Frame();
         }
 
         public static void Trigger(GameObject a, GameObject b, bool enter)
@@ -88,7 +87,6 @@ namespace UnityEngine
             string message = enter ? "OnTriggerEnter2D" : "OnTriggerExit2D";
             SendToObject(a, message, b.GetComponent<Collider2D>());
             SendToObject(b, message, a.GetComponent<Collider2D>());
-            Frame();
         }
 
         /// <summary>Clicks a button as Unity's does: only when it is active in the hierarchy and interactable.</summary>
@@ -97,10 +95,10 @@ namespace UnityEngine
             Button button = go.GetComponent<Button>();
             bool clicked = button != null && go.activeInHierarchy && button.interactable;
             if (clicked) button.onClick.Invoke();
-            Frame();
             return clicked;
         }
 
+        /// <summary>The key is down for one frame.</summary>
         public static void Key(KeyCode key)
         {
             Input.pressed = key;
@@ -112,21 +110,20 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour b in Behaviours()) if (Live(b)) Send(b, "OnApplicationPause", paused);
             PlayerPrefs.Flush();
-            if (!paused) Frame();
         }
 
-        /// <summary>The live object whose path ends with the given path, active ones first.</summary>
+        /// <summary>The live object with this path, else one whose path ends with it; active ones first.</summary>
         public static GameObject Find(string path)
         {
-            GameObject inactive = null;
+            GameObject found = null;
+            int rank = 0;
             foreach (GameObject go in objects)
             {
                 string full = PathOf(go);
-                if (full != path && !full.EndsWith("/" + path)) continue;
-                if (go.activeInHierarchy) return go;
-                if (inactive == null) inactive = go;
+                int r = (full == path ? 2 : full.EndsWith("/" + path) ? 0 : -4) + (go.activeInHierarchy ? 2 : 1);
+                if (r > rank) { found = go; rank = r; }
             }
-            return inactive;
+            return found;
         }
 
         static string PathOf(GameObject go)
@@ -135,7 +132,10 @@ namespace UnityEngine
             return parent == null ? go.name : PathOf(parent.gameObject) + "/" + go.name;
         }
 
-        /// <summary>The active objects as an indented tree, then the sounds playing and the time scale.</summary>
+        /// <summary>
+        /// The active objects as an indented tree, with texts, buttons, animator parameters, where bodies
+        /// and tweened strips are; then the sounds playing and the time scale.
+        /// </summary>
         public static string Describe()
         {
             StringBuilder sb = new StringBuilder();
@@ -158,6 +158,7 @@ namespace UnityEngine
                 if (c is TextMesh) sb.Append(" \"" + ((TextMesh)c).text + "\"");
                 if (c is Button) sb.Append(((Button)c).interactable ? " [button]" : " [button, disabled]");
                 if (c is Animator) sb.Append(" " + c);
+                if (c is iTween) sb.AppendFormat(" at x {0:0.##}", go.transform.position.x);
                 if (c is Rigidbody2D)
                 {
                     Vector3 p = go.transform.position;
