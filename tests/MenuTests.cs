@@ -95,7 +95,7 @@ public class MenuTests
             play.Do("wait 2");
             Assert.False(play.Active("MainMenu"));
             Assert.True(play.Active("StageMenu"));
-            Assert.Equal("2", play.Get<UnityEngine.UI.Text>("HUD/Stars").text);
+            Assert.Equal("2", play.Text("HUD/Stars"));
         }
     }
 
@@ -110,7 +110,7 @@ public class MenuTests
             foreach (string header in new[] { "Jungle", "Wild West", "Pirates", "Snow Party", "Before Time" })
                 Assert.Contains("Header \"" + header + "\"", screen);
             Assert.Contains("ComingSoon \"New levels\\ncoming soon..\"", screen);
-            Assert.Equal("0/50", play.Get<UnityEngine.UI.Text>("Stage2/PlateStars/Stars").text);
+            Assert.Equal("0/50", play.Text("Stage2/PlateStars/Stars"));
             Assert.True(play.Active("Stage2/Locker"));
             Assert.False(play.Active("Stage3/Locker"));
             play.Do("click Stage2", "wait 2");
@@ -219,7 +219,7 @@ public class MenuTests
             Assert.Equal(0, Progress.TotalStars());
             Assert.False(play.Active("Shutter"));
             play.Do("click Home", "click Play", "wait 2");
-            Assert.Equal("0/50", play.Get<UnityEngine.UI.Text>("Stage2/PlateStars/Stars").text);
+            Assert.Equal("0/50", play.Text("Stage2/PlateStars/Stars"));
             Assert.True(play.Active("Stage2/Locker"));
         }
     }
@@ -283,7 +283,7 @@ public class MenuTests
             Progress.Ads = 1;
             play.Do("click Play", "wait 2", "click Stage1", "wait 2", "click Shop");
             Assert.Contains("Headline \"Store\"", play.Screen);
-            Assert.Equal("Accured", play.Get<UnityEngine.UI.Text>("Buy1/Price").text);
+            Assert.Equal("Accured", play.Text("Buy1/Price"));
             Assert.False(play.Get<UnityEngine.UI.Button>("Buy1").interactable);
             Assert.True(play.Get<UnityEngine.UI.Button>("Buy2").interactable);
         }

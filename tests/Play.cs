@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -32,6 +33,15 @@ public sealed class Play : IDisposable
         return new Play(MainScene.Name, dataPath).Do("wait 2", "click CrossPromo/Close", "wait 1");
     }
 
+    /// <summary>From the start through the menus into a level, which is opened first.</summary>
+    public static Play ToLevel(int stage, int level)
+    {
+        Play play = ToMainMenu();
+        PlayerPrefs.SetInt("stage_" + stage + "_openLevel" + level, 1);
+        if (stage > 1) Progress.SetTale(stage);
+        return play.Do("click Play", "wait 2", "click Stage" + stage, "wait 2", "click Page" + ((level - 1) / 12 + 1) + "/" + level, "wait 2");
+    }
+
     public Play Do(params string[] lines)
     {
         foreach (string line in lines) Commands.Execute(line);
@@ -52,6 +62,10 @@ public sealed class Play : IDisposable
     public T Get<T>(string path) { return EngineHost.Find(path).GetComponent<T>(); }
 
     public bool Active(string path) { return EngineHost.Find(path).activeInHierarchy; }
+
+    public string Text(string path) { return Get<UnityEngine.UI.Text>(path).text; }
+
+    public string Sounds { get { return Screen.Split('\n').First(l => l.StartsWith("Sounds:")); } }
 
     public void Dispose()
     {

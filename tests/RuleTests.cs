@@ -1,16 +1,10 @@
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using Xunit;
 
 /// <summary>The rules of saved progress and of the sound manager, through the main scene.</summary>
 public class RuleTests
 {
-    static string Sounds(Play play)
-    {
-        return play.Screen.Split('\n').First(l => l.StartsWith("Sounds:"));
-    }
-
     [Fact]
     public void FirstRunOpensLevelOneOfEachStageAndNothingElse()
     {
@@ -74,12 +68,12 @@ public class RuleTests
             SoundManager.PlaySfx("sound_zebra", 1f, "zebra", false);
             SoundManager.StopSfx("snoring");
             SoundManager.StopSfx("sound_cow_normal");
-            Assert.Equal("Sounds: sound_zebra", Sounds(play));
+            Assert.Equal("Sounds: sound_zebra", play.Sounds);
             SoundManager.PlaySfx("sound_cow_crazy", 1f, "cow_crazy", false, 1);
             SoundManager.PlaySfx("sound_cow_crazy", 1f, "cow_crazy", false, 1);
-            Assert.Equal("Sounds: sound_zebra sound_cow_crazy", Sounds(play));
+            Assert.Equal("Sounds: sound_zebra sound_cow_crazy", play.Sounds);
             play.Do("wait 1.1");
-            Assert.Equal("Sounds: musicMenu", Sounds(play));
+            Assert.Equal("Sounds: musicMenu", play.Sounds);
             Assert.Null(UnityEngine.EngineHost.Find("SoundManager/sound_zebra"));
         }
     }
@@ -93,7 +87,7 @@ public class RuleTests
             SoundManager.PlaySfx("sound_snoring", 1f, "snoring", true);
             SoundManager.PlaySfx("Star", 0.5f, "sound", false);
             SoundManager.instance.ClearSounds();
-            Assert.Equal("Sounds: musicMenu", Sounds(play));
+            Assert.Equal("Sounds: musicMenu", play.Sounds);
         }
     }
 
@@ -105,9 +99,9 @@ public class RuleTests
             SoundManager.PlaySfx("Star", 0.5f, "sound", false);
             SoundManager.instance.Pause(true);
             play.Do("wait 3");
-            Assert.Equal("Sounds: musicMenu", Sounds(play));
+            Assert.Equal("Sounds: musicMenu", play.Sounds);
             SoundManager.instance.Pause(false);
-            Assert.Equal("Sounds: musicMenu Star", Sounds(play));
+            Assert.Equal("Sounds: musicMenu Star", play.Sounds);
         }
     }
 
@@ -121,10 +115,10 @@ public class RuleTests
             SoundManager.instance.MuteMusic();
             SoundManager.instance.MuteSFX();
             SoundManager.PlaySfx("Star", 0.5f, "sound", false);
-            Assert.Equal("Sounds: musicMenu (muted) sound_snoring (muted) Star (muted)", Sounds(play));
+            Assert.Equal("Sounds: musicMenu (muted) sound_snoring (muted) Star (muted)", play.Sounds);
             SoundManager.instance.UnMuteMusic();
             SoundManager.instance.UnMuteSFX();
-            Assert.Equal("Sounds: musicMenu sound_snoring Star", Sounds(play));
+            Assert.Equal("Sounds: musicMenu sound_snoring Star", play.Sounds);
         }
     }
 }
