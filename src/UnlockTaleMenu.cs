@@ -66,8 +66,8 @@ public class UnlockTaleMenu : Menu {
 	}
 
 	/// <summary>
-	/// Only Stage2 and Stage3 start a purchase; for other types the processing menu opens with no
-	/// purchase started.
+	/// Stage2, Stage3 and Stage4 start a purchase; Stage5 has no store item, so the processing menu
+	/// opens with no purchase started.
 	/// </summary>
 	public void BT_Buy(){
 		GameManager.instance.SoundClick();
@@ -78,6 +78,9 @@ public class UnlockTaleMenu : Menu {
 		}
 		if(typeOfMenu == Type.Stage3){
 			StoreManager.instance.BuyNonConsumable(StoreManager.Unlock.pirates);
+		}
+		if(typeOfMenu == Type.Stage4){
+			StoreManager.instance.BuyNonConsumable(StoreManager.Unlock.snow_party);
 		}
 	}
 }
