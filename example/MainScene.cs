@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>
@@ -172,28 +173,20 @@ public static class MainScene
         mm.informMenu = inform;
 
         SkipMenu skip = Make.Menu<SkipMenu>("SkipMenu", canvas);
-        skip.description = Make.Label("Description", skip.gameObject);
-        Make.Clickable("Close", skip.gameObject, skip.BT_Close);
-        Make.Clickable("Ok", skip.gameObject, skip.BT_Ok);
+        skip.description = Question(skip, skip.BT_Close, skip.BT_Ok);
         mm.skipMenu = skip;
 
         RateMenu rate = Make.Menu<RateMenu>("RateMenu", canvas);
         rate.minutesBeforeAutoShow = 5;
-        rate.description = Make.Label("Description", rate.gameObject);
-        Make.Clickable("Close", rate.gameObject, rate.BT_Close);
-        Make.Clickable("Ok", rate.gameObject, rate.BT_Ok);
+        rate.description = Question(rate, rate.BT_Close, rate.BT_Ok);
         mm.rateMenu = rate;
 
         AskMenu ask = Make.Menu<AskMenu>("AskMenu", canvas);
-        ask.description = Make.Label("Description", ask.gameObject);
-        Make.Clickable("Close", ask.gameObject, ask.BT_Close);
-        Make.Clickable("Ok", ask.gameObject, ask.BT_Ok);
+        ask.description = Question(ask, ask.BT_Close, ask.BT_Ok);
         mm.askMenu = ask;
 
         QuitMenu quit = Make.Menu<QuitMenu>("QuitMenu", canvas);
-        quit.description = Make.Label("Description", quit.gameObject);
-        Make.Clickable("Close", quit.gameObject, quit.BT_Close);
-        Make.Clickable("Ok", quit.gameObject, quit.BT_Ok);
+        quit.description = Question(quit, quit.BT_Close, quit.BT_Ok);
         mm.quitMenu = quit;
 
         UnlockTaleMenu unlock = Make.Menu<UnlockTaleMenu>("UnlockTaleMenu", canvas);
@@ -227,6 +220,15 @@ public static class MainScene
         shutter.textField = Make.Obj("TextField", shutterPanel);
         shutter.loading = Make.Obj("Loading", shutterPanel);
         mm.shutter = shutter;
+    }
+
+    /// <summary>A dialog's question, with its Close and Ok buttons.</summary>
+    static Text Question(Menu dialog, UnityAction close, UnityAction ok)
+    {
+        Text question = Make.Label("Description", dialog.gameObject);
+        Make.Clickable("Close", dialog.gameObject, close);
+        Make.Clickable("Ok", dialog.gameObject, ok);
+        return question;
     }
 
     static SoundButton SoundButton(GameObject parent)
@@ -292,9 +294,9 @@ public static class MainScene
             for (int level = 1; level <= 12; level++)
             {
                 GameObject go = Make.Obj("Level" + level, plate);
-                go.AddComponent<Button>();
+                Button click = go.AddComponent<Button>();
                 LevelButton button = go.AddComponent<LevelButton>();
-                go.GetComponent<Button>().onClick.AddListener(button.BT_StartLevel);
+                click.onClick.AddListener(button.BT_StartLevel);
                 button.plateStars = Make.Obj("PlateStars", go);
                 button.star1 = Make.Obj("Star1", button.plateStars);
                 button.star2 = Make.Obj("Star2", button.plateStars);

@@ -176,12 +176,12 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Behaviours() { return ComponentsOf<MonoBehaviour>(); }
 
-        /// <summary>Components of objects active in the hierarchy, in creation order.</summary>
+        /// <summary>Components of objects active in the hierarchy of loaded scenes, in creation order.</summary>
         internal static List<T> ComponentsOf<T>() where T : Component
         {
             List<T> found = new List<T>();
             foreach (GameObject go in objects)
-                if (go.activeInHierarchy)
+                if (go.activeInHierarchy && go.transform.root.gameObject.scene.loaded)
                     foreach (Component c in go.components)
                         if (c is T) found.Add((T)c);
             return found;

@@ -36,12 +36,7 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfType<T>() where T : Object
         {
-            List<T> found = new List<T>();
-            foreach (GameObject go in EngineHost.objects)
-                if (go.activeInHierarchy && go.transform.root.gameObject.scene.loaded)
-                    foreach (Component c in go.components)
-                        if (c is T) found.Add((T)(object)c);
-            return found.ToArray();
+            return EngineHost.ComponentsOf<Component>().FindAll(c => c is T).ConvertAll(c => (T)(object)c).ToArray();
         }
 
         public static T FindObjectOfType<T>() where T : Object
