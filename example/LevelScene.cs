@@ -76,8 +76,9 @@ public static class LevelScene
         mover.points = new List<GameObject> { Make.At("Point1", 6f, 3f), Make.At("Point2", 2f, 3f) };
 
         Suit suit = Make.Obj("Suit").AddComponent<Suit>();
-        suit.wildwest = new List<GameObject> { Make.Obj("CowboyHat", cow), Make.Obj("CowboyHat", zebra) };
-        suit.pirates = new List<GameObject> { Make.Obj("PirateHat", owl), Make.Obj("PirateHat", pig) };
+        // Hidden: Suit shows them in stages 2 and 3 and leaves the other stages as the scene holds them.
+        suit.wildwest = new List<GameObject> { Make.Obj("CowboyHat", cow, false), Make.Obj("CowboyHat", zebra, false) };
+        suit.pirates = new List<GameObject> { Make.Obj("PirateHat", owl, false), Make.Obj("PirateHat", pig, false) };
 
         Make.At("Ground", 0f, -1f).AddComponent<Collider2D>();
     }
