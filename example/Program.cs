@@ -7,16 +7,26 @@ using System.IO;
 /// </summary>
 public static class Program
 {
-    public static void Main(string[] args)
+    public static int Main(string[] args)
     {
-        string data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "snoring-example");
+        string data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "puzzle-example");
+        string scene = args.Length > 0 ? args[0] : MainScene.Name;
+        try
+        {
+            Commands.Start(scene, data);
+        }
+        catch (ArgumentException e)
+        {
+            Console.WriteLine("Cannot start '" + scene + "': " + e.Message);
+            return 1;
+        }
         Console.WriteLine("Saved data: " + data);
-        Commands.Start(args.Length > 0 ? args[0] : MainScene.Name, data);
         string line;
         while ((line = Console.ReadLine()) != null)
         {
             if (Console.IsInputRedirected) Console.WriteLine("> " + line);
             if (!Commands.Execute(line)) break;
         }
+        return 0;
     }
 }

@@ -34,6 +34,17 @@ public class MenuTests
     }
 
     [Fact]
+    public void AStartWithAWrongSceneNameSaysSoAndFails()
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try { Assert.Equal(1, Program.Main(new[] { "level_1_3" })); }
+        finally { Console.SetOut(console); }
+        Assert.Equal("Cannot start 'level_1_3': There is no scene level_1_3" + Environment.NewLine, output.ToString());
+    }
+
+    [Fact]
     public void PromotionPanelShowsOpensItsLinkAndCloses()
     {
         using (Play play = new Play())

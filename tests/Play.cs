@@ -20,7 +20,7 @@ public sealed class Play : IDisposable
 
     public Play(string scene = MainScene.Name, string dataPath = null)
     {
-        DataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "snoring-tests", Guid.NewGuid().ToString());
+        DataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "puzzle-tests", Guid.NewGuid().ToString());
         Console.SetOut(output);
         // A new process starts with the store not yet initialised.
         typeof(StoreManager).GetField("m_StoreController", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
