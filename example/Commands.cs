@@ -30,7 +30,8 @@ public static class Commands
                 case "": break;
                 case "wait": EngineHost.Run(Number(w[1])); break;
                 case "click":
-                    if (!EngineHost.Click(Get(w[1]))) Console.WriteLine(w[1] + " is not active or not interactable");
+                    if (!EngineHost.Click(Get(w[1])))
+                        Console.WriteLine(EngineHost.ScreenCovered() ? "The shutter is up and takes the click: " + w[1] + " is not clicked" : w[1] + " is not active or not interactable");
                     break;
                 case "tap": EngineHost.Tap(Get(w[1])); break;
                 case "hit": EngineHost.Collide(Get(w[1]), Get(w[2])); break;

@@ -216,6 +216,7 @@ public static class MainScene
         shutterPanel.AddComponent<CanvasGroup>();
         Shutter shutter = shutterPanel.AddComponent<Shutter>();
         shutter.bg = Make.Obj("Background", shutterPanel).AddComponent<Image>();
+        shutter.bg.coversScreen = true;
         shutter.logo = Make.Label("Logo", shutterPanel).gameObject;
         shutter.textField = Make.Obj("TextField", shutterPanel);
         shutter.loading = Make.Obj("Loading", shutterPanel);

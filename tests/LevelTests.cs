@@ -15,8 +15,12 @@ public class LevelTests
         {
             play.Do("click Play", "wait 2", "click Stage1", "wait 2", "click Page1/1", "wait 0.3");
             Assert.True(play.Active("Shutter"));
+            play.Printed();
+            play.Do("click Page1/1");
+            Assert.Contains("The shutter is up and takes the click", play.Printed());
             play.Do("wait 2");
             Assert.Equal("Level_1_1", SceneManager.GetActiveScene().name);
+            Assert.Single(Object.FindObjectsOfType<Elephant>());
             Assert.False(play.Active("Shutter"));
             Assert.False(play.Active("HUD"));
             Assert.False(play.Active("Levels1"));
@@ -84,6 +88,11 @@ public class LevelTests
                 back = Mathf.Abs(p.x - 6f) < 0.15f && Mathf.Abs(p.y) < 0.15f;
             }
             Assert.True(back);
+        }
+        using (Play play = Play.ToLevel(4, 1))
+        {
+            Assert.False(play.Active("Cow/CowboyHat"));
+            Assert.False(play.Active("Owl/PirateHat"));
         }
     }
 
@@ -207,6 +216,8 @@ public class LevelTests
             Assert.Equal("20", play.Text("Seconds"));
             Assert.DoesNotContain("sound_snoring", play.Sounds);
             play.Do("click Resume", "wait 1.1");
+            Assert.Equal("19", play.Text("Seconds"));
+            play.Do("pause", "wait 5", "resume");
             Assert.Equal("19", play.Text("Seconds"));
             Assert.Contains("sound_snoring", play.Sounds);
             Universe level = Universe.instance;

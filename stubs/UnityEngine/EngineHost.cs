@@ -17,6 +17,7 @@ namespace UnityEngine
         internal static readonly List<Object> destroyQueue = new List<Object>();
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         static float fixedTime;
+        static bool away;
 
         /// <summary>Builds the objects of the scene with this name; it sets their fields, and no message runs until it returns.</summary>
         public static Action<string> SceneBuilder;
@@ -32,6 +33,7 @@ namespace UnityEngine
             Time.Reset();
             fixedTime = 0f;
             Quit = false;
+            away = false;
             Screen.width = Display.main.systemWidth;
             Screen.height = Display.main.systemHeight;
             Application.persistentDataPath = dataPath;
@@ -48,9 +50,10 @@ namespace UnityEngine
             for (int i = 0; i < frames && !Quit; i++) Frame();
         }
 
+        /// <summary>One frame; none runs after Quit or while the app is away.</summary>
         public static void Frame()
         {
-            if (Quit) return;
+            if (Quit || away) return;
             Time.Advance();
             foreach (MonoBehaviour b in Behaviours())
                 if (!b.started && Live(b)) { b.started = true; Send(b, "Start"); }
@@ -89,13 +92,19 @@ namespace UnityEngine
             SendToObject(b, message, a.GetComponent<Collider2D>());
         }
 
-        /// <summary>Clicks a button as Unity's does: only when it is active in the hierarchy and interactable.</summary>
+        /// <summary>Clicks a button as Unity's does: only when it is active in the hierarchy and interactable, and no graphic covers the screen.</summary>
         public static bool Click(GameObject go)
         {
             Button button = go.GetComponent<Button>();
-            bool clicked = button != null && go.activeInHierarchy && button.interactable;
+            bool clicked = button != null && go.activeInHierarchy && button.interactable && !ScreenCovered();
             if (clicked) button.onClick.Invoke();
             return clicked;
+        }
+
+        /// <summary>Whether an active graphic over the whole screen takes every click.</summary>
+        public static bool ScreenCovered()
+        {
+            return ComponentsOf<Graphic>().Exists(g => g.coversScreen && g.enabled);
         }
 
         /// <summary>The key is down for one frame.</summary>
@@ -108,6 +117,7 @@ namespace UnityEngine
 
         public static void PauseApp(bool paused)
         {
+            away = paused;
             foreach (MonoBehaviour b in Behaviours()) if (Live(b)) Send(b, "OnApplicationPause", paused);
             PlayerPrefs.Flush();
         }

@@ -19,6 +19,8 @@ namespace UnityEngine.UI
     public class Graphic : Behaviour
     {
         public Color color { get; set; } = Color.white;
+        /// <summary>The host's side: stretched over the whole screen and drawn over everything, it takes every click while active.</summary>
+        public bool coversScreen;
     }
 
     public class Text : Graphic
