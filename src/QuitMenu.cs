@@ -27,16 +27,14 @@ public class QuitMenu : Menu {
 	}
 
 	/// <summary>
-	/// Closes the dialog and hides settings; progress is cleared in the shutter callback once the
-	/// screen is covered.
+	/// Closes the dialog, hides settings and covers the screen with the shutter as the app quits;
+	/// saved progress is kept.
 	/// </summary>
 	public void BT_Ok(){
 		ani.SetInteger ("state", 1);
 		MenuManager.instance.settingsMenu.Hide ();
 		GameManager.instance.SoundClick();
-		MenuManager.instance.shutter.Show (delegate {
-			ClearProgress();
-		});
+		MenuManager.instance.shutter.Show (delegate {});
 		SoundManager.PlaySfx ("MoveOut", 0.5f,"sound",false);
 		Application.Quit ();
 	}
