@@ -325,7 +325,7 @@ public class LevelsMenu : Menu {
 	}
 
 	void On_Swipe(Gesture gesture){
-		if(canSwipeManual){
+		if(canSwipe && canSwipeManual){
 		// toActual is the drag in strip units, positive when dragging right. start is a further
 		// quartered value used for resistance at the ends. For example, a 200 px right drag on a
 		// 2000 px screen gives toActual 100 and start 25.

@@ -437,7 +437,7 @@ public class StageMenu : Menu {
 	
 	void On_Swipe(Gesture gesture){
 		
-		if(canSwipeManual){
+		if(canSwipe && canSwipeManual){
 
 						float moveZ = -(gesture.startPosition.x - gesture.position.x)/coefScreen;
 

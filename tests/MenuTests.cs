@@ -138,6 +138,8 @@ public class MenuTests
             Assert.Equal(-3200f, X("Stages"));
             play.Do("click Left", "wait 1.2");
             Assert.Equal(-2400f, X("Stages"));
+            play.Do("click Store", "click StoreMenu/Close", "swipe 1500 500", "wait 1.2", "click Right", "wait 1.2");
+            Assert.Equal(-3200f, X("Stages"));
             play.Do("click Home", "wait 2");
             Assert.True(play.Active("MainMenu"));
             Assert.False(play.Active("HUD"));
@@ -167,6 +169,8 @@ public class MenuTests
             Assert.Equal(0f, X("Pages"));
             play.Do("click Toggle2", "wait 1.2");
             Assert.Equal(-1000f, X("Pages"));
+            play.Do("click Shop", "click StoreMenu/Close", "swipe 1500 500", "wait 1.2", "click Left", "wait 1.2");
+            Assert.Equal(0f, X("Pages"));
             play.Do("click Shop", "wait 0.5");
             Assert.True(play.Active("StoreMenu"));
             play.Do("click StoreMenu/Close", "click Back", "wait 2");
