@@ -3,6 +3,8 @@ using UnityEngine;
 public class Zebra : MonoBehaviour {
     private Animator ani;
     public bool isCanJump = true;
+    // Ground colliders touched now; the zebra is in the air only once it has left the last one.
+    private int grounds;
 
     void Awake () {
         ani = gameObject.GetComponent<Animator>();
@@ -20,6 +22,7 @@ public class Zebra : MonoBehaviour {
     void OnTriggerEnter2D (Collider2D coll) {
         // Items and objects named DeadLine do not count as ground for landing or leaving.
         if (coll.gameObject.tag != "Items" && !coll.gameObject.name.Contains("DeadLine")) {
+            grounds++;
             isCanJump = true;
             SoundManager.StopSfx("zebra");
             ani.SetInteger("state", 0);
@@ -27,7 +30,8 @@ public class Zebra : MonoBehaviour {
     }
 
     void OnTriggerExit2D (Collider2D coll) {
-        if (coll.gameObject.tag != "Items" && !coll.gameObject.name.Contains("DeadLine")) {
+        if (coll.gameObject.tag != "Items" && !coll.gameObject.name.Contains("DeadLine") && --grounds <= 0) {
+            grounds = 0;
             SoundManager.PlaySfx("sound_zebra", 1f, "zebra", false);
             isCanJump = false;
             ani.SetInteger("state", 3);

@@ -58,6 +58,9 @@ public class LevelTests
             Assert.Equal(rising, Body("Zebra").velocity.y);
             play.Do("enter Zebra Ground", "tap Zebra", "wait 0.1");
             Assert.True(Body("Zebra").velocity.y > rising);
+            rising = Body("Zebra").velocity.y;
+            play.Do("enter Zebra Pig", "exit Zebra Ground", "tap Zebra", "wait 0.1");
+            Assert.True(Body("Zebra").velocity.y > rising);
         }
     }
 
