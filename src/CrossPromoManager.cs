@@ -7,7 +7,8 @@ using System;
 
 /// <summary>
 /// Loads a remote config and an image for the cross-promotion panel. loaded reaches 2 when both
-/// downloads finish, or is set to 3 when the promo is inactive or still inside its skip period.
+/// downloads succeed, or is set to 3 when one fails or the promo is inactive or still inside its
+/// skip period.
 /// </summary>
 public class CrossPromoManager : MonoBehaviour {
     public static CrossPromoManager instance;
@@ -72,8 +73,11 @@ public class CrossPromoManager : MonoBehaviour {
     IEnumerator Load () {
         WWW wwwID = new WWW(urlConfig);
         yield return wwwID;
-        if (wwwID.isDone) {
+        if (string.IsNullOrEmpty(wwwID.error)) {
             loaded++;
+        } else {
+            loaded = 3;
+            yield break;
         }
         string file = wwwID.text;
         itemData = JsonMapper.ToObject(file);
@@ -97,8 +101,10 @@ public class CrossPromoManager : MonoBehaviour {
             Sprite sprt = Sprite.Create(wwwTexture.texture, new Rect(0, 0, wwwTexture.texture.width, wwwTexture.texture.height), new Vector2(0.5f, 0.5f));
             plate.sprite = sprt;
 
-            if (wwwTexture.isDone) {
+            if (string.IsNullOrEmpty(wwwTexture.error)) {
                 loaded++;
+            } else {
+                loaded = 3;
             }
         } else {
             loaded = 3;

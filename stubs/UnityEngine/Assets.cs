@@ -50,7 +50,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A real HTTP GET, completed in the constructor.</summary>
+    /// <summary>A real HTTP GET, completed in the constructor; a failed one leaves no bytes and its message in error.</summary>
     public class WWW
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
@@ -59,6 +59,7 @@ namespace UnityEngine
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
         public Texture2D texture { get { return new Texture2D(bytes); } }
         public bool isDone { get; private set; }
+        public string error { get; private set; }
 
         public WWW(string url)
         {
@@ -67,6 +68,7 @@ namespace UnityEngine
             {
                 Debug.Log("WWW " + url + ": " + e.Message);
                 bytes = new byte[0];
+                error = e.Message;
             }
             isDone = true;
         }
