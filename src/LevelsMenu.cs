@@ -38,15 +38,16 @@ public class LevelsMenu : Menu {
 
 	public void CheckPages()
 	{
-		// Levels 1-12 go to page 0, 13-24 to page 1 and the rest to page 2. For example, level 20
-		// gives page 1, so the strip moves to x = -WW*1 = -1000 with the default WW.
-		if (GameManager.instance.currentLevel <= 12) {
+		// Each page holds countOfLevels levels, as Awake numbers them: with 15, levels 1-15 go to
+		// page 0, 16-30 to page 1 and the rest to page 2. For example, level 20 gives page 1, so
+		// the strip moves to x = -WW*1 = -1000 with the default WW.
+		if (GameManager.instance.currentLevel <= countOfLevels) {
 			curToggle = 0;
 		}
-		else if (GameManager.instance.currentLevel > 12 && GameManager.instance.currentLevel <= 24) {
+		else if (GameManager.instance.currentLevel > countOfLevels && GameManager.instance.currentLevel <= countOfLevels*2) {
 			curToggle = 1;
 		}
-		else if (GameManager.instance.currentLevel > 24) {
+		else if (GameManager.instance.currentLevel > countOfLevels*2) {
 			curToggle = 2;
 		}
 		// The short tween time makes the strip jump almost at once to the current level's page.

@@ -77,6 +77,7 @@ public class Progress  {
 		OpenStage (2);
 		OpenStage (3);
         OpenStage(4);
+        OpenStage(5);
     }
 
     /// <summary>
@@ -97,7 +98,7 @@ public class Progress  {
             PlayerPrefs.SetInt("stage_" + stage + "_" + "star3Level" + i, 0);
 
             PlayerPrefs.SetInt("stage_" + stage + "_" + "bestScoreLevel" + i, 0);
-            PlayerPrefs.SetInt("stage_" + stage + "_" + "collectedCoinsLevel" + i, 0);
+            PlayerPrefs.SetInt("stage_" + stage + "_" + "coinsLevel" + i, 0);
         }
     }
 
@@ -114,7 +115,7 @@ public class Progress  {
             PlayerPrefs.SetInt("stage_" + stage + "_" + "star3Level" + i, 1);
 
             PlayerPrefs.SetInt("stage_" + stage + "_" + "bestScoreLevel" + i, 0);
-            PlayerPrefs.SetInt("stage_" + stage + "_" + "collectedCoinsLevel" + i, 0);
+            PlayerPrefs.SetInt("stage_" + stage + "_" + "coinsLevel" + i, 0);
         }
     }
 

@@ -111,7 +111,7 @@ public class Universe : MonoBehaviour {
 
     void Update () {
         if (GameManager.instance == null) {
-            if (Input.GetKey(KeyCode.R)) {
+            if (Input.GetKeyDown(KeyCode.R)) {
                 Restart();
             }
         }
