@@ -11,21 +11,20 @@ public class LevelButton : MonoBehaviour
     public GameObject star2;
     public GameObject star3;
     public GameObject locker;
-    private string overText;
+    private string digits;
     public int numberOfLevel;
 
     private void Awake()
     {
-        string s = gameObject.name;
-        foreach (char i in s)
+        foreach (char symbol in gameObject.name)
         {
-            if (int.TryParse(i.ToString(), out numberOfLevel))
+            if (int.TryParse(symbol.ToString(), out numberOfLevel))
             {
-                overText += i.ToString();
+                digits += symbol.ToString();
             }
         }
 
-        numberOfLevel = int.Parse(overText);
+        numberOfLevel = int.Parse(digits);
         levelText.GetComponent<Text>().text = numberOfLevel.ToString();
         button = gameObject.GetComponent<Button>();
     }

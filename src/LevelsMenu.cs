@@ -72,20 +72,20 @@ public class LevelsMenu : Menu {
 			// 3" on page 1 with 15 levels per page becomes level 3+1*15 = 18. A name with no
 			// digits makes int.Parse throw.
 			foreach (Transform myTransform in levelPlates[i].transform) {
-				string ss = string.Empty;
-				int k;
+				string digits = string.Empty;
+				int number;
 
-				string ddddd = myTransform.gameObject.name;
-				for (int kkk = 0; kkk < ddddd.Length; kkk++) {
-					char h = ddddd [kkk];
-					if (int.TryParse (h.ToString (), out k)) {
-						ss += h.ToString();
+				string childName = myTransform.gameObject.name;
+				for (int index = 0; index < childName.Length; index++) {
+					char symbol = childName [index];
+					if (int.TryParse (symbol.ToString (), out number)) {
+						digits += symbol.ToString();
 					}
 				}
-				k = int.Parse(ss);
+				number = int.Parse(digits);
 				// Children numbered above countOfLevels are deactivated rather than renumbered.
-				if(k<=countOfLevels){
-					int j = k+i*countOfLevels;
+				if(number<=countOfLevels){
+					int j = number+i*countOfLevels;
 					myTransform.gameObject.name = j.ToString();
 					myTransform.gameObject.GetComponent<LevelButton>().numberOfLevel = j;
 					myTransform.gameObject.GetComponent<LevelButton>().stage = stage;
@@ -190,7 +190,7 @@ public class LevelsMenu : Menu {
 
 	public void DoTween(){
 		// time is shortened by On_Swipe, so a long drag finishes faster.
-		iTween.MoveTo(levelsMenu, iTween.Hash ("x", transform.TransformPoint(-WW*curToggle, 0, 0).x, "time", coef*1*time ));
+		iTween.MoveTo(levelsMenu, iTween.Hash ("x", transform.TransformPoint(-WW*curToggle, 0, 0).x, "time", coef*time ));
 		CheckToggles ();
 		// canClickButton is cleared while dragging; it is only set back here, 0.5 s after a page
 		// move.
@@ -332,10 +332,10 @@ public class LevelsMenu : Menu {
 		// 2000 px screen gives toActual 100 and start 25.
 		float toActual = -(gesture.startPosition.x - gesture.position.x)/ coefScreen;
 		float start = toActual / coefScreen/2;
-		float res = (gesture.startPosition.x - gesture.position.x);
+		float drag = gesture.startPosition.x - gesture.position.x;
 		// The longer the drag, the shorter the settle tween, with a floor of 0.5. For example, a
 		// 300 px drag gives 0.7.
-		time = (WW-Mathf.Abs(res))/WW;
+		time = (WW-Mathf.Abs(drag))/WW;
 		if(time < 0.5f) time = 0.5f;
 		canClickButton = false;
 		if (gesture.swipe != EasyTouch.SwipeDirection.Other) {
@@ -343,13 +343,13 @@ public class LevelsMenu : Menu {
 				// On the first page a right drag, and on the last page a left drag, moves the
 				// strip only at the reduced start rate.
 				if(curToggle == 0){
-					if(res<0){
+					if(drag<0){
 						levelsMenu.transform.localPosition = new Vector3(-WW*curToggle + start, levelsMenu.transform.localPosition.y, levelsMenu.transform.localPosition.z);
 					}else{
 						levelsMenu.transform.localPosition = new Vector3(-WW*curToggle + toActual, levelsMenu.transform.localPosition.y, levelsMenu.transform.localPosition.z);
 					}
 				}else if(curToggle == countOfStages-1){
-					if(res>0){
+					if(drag>0){
 						levelsMenu.transform.localPosition = new Vector3(-WW*curToggle + start, levelsMenu.transform.localPosition.y, levelsMenu.transform.localPosition.z);
 					}else{
 						levelsMenu.transform.localPosition = new Vector3(-WW*curToggle + toActual, levelsMenu.transform.localPosition.y, levelsMenu.transform.localPosition.z);

@@ -18,7 +18,7 @@ public class MoveObjectByPoints : MonoBehaviour {
 	private Rigidbody2D rb;
 	private Vector3 nextPoint;
 	private int currPoint = 0;
-	private bool inPont = false;
+	private bool inPoint = false;
 
 	void Awake(){
 		startPosition = gameObject.transform.position;
@@ -37,8 +37,8 @@ public class MoveObjectByPoints : MonoBehaviour {
 		}
 	}
 
-	void Foo () {
-		if (inPont) {
+	void UpdateVelocity () {
+		if (inPoint) {
 			velocity = Vector3.zero;
 		} else {
 			Moving ();
@@ -70,9 +70,9 @@ public class MoveObjectByPoints : MonoBehaviour {
 	}
 
 	IEnumerator ChangeInPoint () {
-		inPont = true;
+		inPoint = true;
 		yield return new WaitForSeconds(delayInPoint);
-		inPont = false;
+		inPoint = false;
 	}
 
     private void Start()
@@ -84,7 +84,7 @@ public class MoveObjectByPoints : MonoBehaviour {
 
     void FixedUpdate () {
 		if(points.Count > 0){
-			Foo();
+			UpdateVelocity();
 			// While waiting at a point, velocity is zero, so the body holds still.
 			rb.MovePosition (transform.position + velocity * Time.fixedDeltaTime);
 		}

@@ -204,7 +204,7 @@ public class StageMenu : Menu {
 		
 		// Slides the strip so page curToggle is centered; with WW = 800 page 2 sits at x = -1600
 		// in local space. The tween duration follows the time value set during the last drag.
-		iTween.MoveTo(stageMenu,iTween.Hash("x",transform.TransformPoint(new Vector3(-WW*curToggle,0,0)).x,"time",coef*1f*time));
+		iTween.MoveTo(stageMenu,iTween.Hash("x",transform.TransformPoint(new Vector3(-WW*curToggle,0,0)).x,"time",coef*time));
 		CheckToggles();
 
 		// canClickButton is cleared only while dragging; this re-enables buttons 0.5 s after the
@@ -313,7 +313,7 @@ public class StageMenu : Menu {
 
 		// Ratio of real screen width to the design width WW, used to scale finger movement into
 		// menu units.
-		coefScreen = (float)Screen.width/(float)WW;
+		coefScreen = (float)Screen.width/WW;
 
 		EasyTouch.On_Swipe += On_Swipe;
 		EasyTouch.On_SwipeStart += On_SwipeStart;
@@ -439,9 +439,9 @@ public class StageMenu : Menu {
 		
 		if(canSwipe && canSwipeManual){
 
-						float moveZ = -(gesture.startPosition.x - gesture.position.x)/coefScreen;
+						float moveX = -(gesture.startPosition.x - gesture.position.x)/coefScreen;
 
-						float newMove = moveZ/coefScreen/2;
+						float newMove = moveX/coefScreen/2;
 
 						float curMove = gesture.startPosition.x - gesture.position.x;
 
@@ -458,7 +458,7 @@ public class StageMenu : Menu {
 						// not also press it.
 						canClickButton = false;
 
-						if(gesture.swipe != EasyTouch.SwipeDirection.Other  && moveZ < WW){
+						if(gesture.swipe != EasyTouch.SwipeDirection.Other  && moveX < WW){
 							// At the first page a rightward drag, and at the last page a leftward
 							// drag, move at newMove, a further halving of the already scaled drag,
 							// to give a rubber-band feel at the ends.
@@ -467,17 +467,17 @@ public class StageMenu : Menu {
 									stageMenu.transform.localPosition = new Vector3(-WW*curToggle + newMove,stageMenu.transform.localPosition.y,stageMenu.transform.localPosition.z);
 								}
 								else
-									stageMenu.transform.localPosition = new Vector3(-WW*curToggle + moveZ,stageMenu.transform.localPosition.y,stageMenu.transform.localPosition.z);
+									stageMenu.transform.localPosition = new Vector3(-WW*curToggle + moveX,stageMenu.transform.localPosition.y,stageMenu.transform.localPosition.z);
 							}
 							else if(curToggle == countOfStages){
 								if(curMove > 0){
 									stageMenu.transform.localPosition = new Vector3(-WW*curToggle + newMove,stageMenu.transform.localPosition.y,stageMenu.transform.localPosition.z);
 								}
 								else
-									stageMenu.transform.localPosition = new Vector3(-WW*curToggle + moveZ,stageMenu.transform.localPosition.y,stageMenu.transform.localPosition.z);
+									stageMenu.transform.localPosition = new Vector3(-WW*curToggle + moveX,stageMenu.transform.localPosition.y,stageMenu.transform.localPosition.z);
 							}
 							else
-								stageMenu.transform.localPosition = new Vector3(-WW*curToggle + moveZ,stageMenu.transform.localPosition.y,stageMenu.transform.localPosition.z);
+								stageMenu.transform.localPosition = new Vector3(-WW*curToggle + moveX,stageMenu.transform.localPosition.y,stageMenu.transform.localPosition.z);
 						}
 
 		}
