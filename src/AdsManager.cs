@@ -146,8 +146,7 @@ public class AdsManager : MonoBehaviour {
 
     public string CurrentTimer {
         get {
-            string tmpString = string.Format("{0:D2}:{1:D2}:{2:D2}", currentTimer.Hours, currentTimer.Minutes, currentTimer.Seconds);
-            return tmpString;
+            return string.Format("{0:D2}:{1:D2}:{2:D2}", currentTimer.Hours, currentTimer.Minutes, currentTimer.Seconds);
         }
     }
 

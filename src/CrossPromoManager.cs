@@ -86,8 +86,7 @@ public class CrossPromoManager : MonoBehaviour {
             PlayerPrefs.SetString("startDate", DateTime.Now.ToString());
         }
         TimeSpan passedDays = DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("startDate"));
-        bool isActive = false;
-        isActive = (bool)itemData["CrossPromo"][ID]["active_android"];
+        bool isActive = (bool)itemData["CrossPromo"][ID]["active_android"];
         skipDays = (int)itemData["CrossPromo"][ID]["skip_days_android"];
         // The promo shows only when it is active and at least skip_days full days have passed. For
         // example, skip 3 with 2 days elapsed sets loaded to 3.
@@ -98,8 +97,7 @@ public class CrossPromoManager : MonoBehaviour {
             WWW wwwTexture = new WWW(urlTexture);
             yield return wwwTexture;
             // The sprite covers the whole downloaded texture, with its pivot at the centre.
-            Sprite sprt = Sprite.Create(wwwTexture.texture, new Rect(0, 0, wwwTexture.texture.width, wwwTexture.texture.height), new Vector2(0.5f, 0.5f));
-            plate.sprite = sprt;
+            plate.sprite = Sprite.Create(wwwTexture.texture, new Rect(0, 0, wwwTexture.texture.width, wwwTexture.texture.height), new Vector2(0.5f, 0.5f));
 
             if (string.IsNullOrEmpty(wwwTexture.error)) {
                 loaded++;

@@ -68,10 +68,7 @@ public class GameManager : MonoBehaviour
     
     void DetectDevice()
     {
-        float width = Screen.width;
-        float height = Screen.height;
-        
-        float ratio = (float)Screen.width/(float)Screen.height;
+        float ratio = (float)Screen.width/Screen.height;
 
         if (ratio >= 1.55f)
         {
@@ -85,7 +82,7 @@ public class GameManager : MonoBehaviour
     void SetQuality()
     {
 
-        Screen.SetResolution((int)((float)Display.main.systemWidth * scaleOfScreen), (int)((float)Display.main.systemHeight * scaleOfScreen),
+        Screen.SetResolution((int)(Display.main.systemWidth * scaleOfScreen), (int)(Display.main.systemHeight * scaleOfScreen),
             true);
         Application.targetFrameRate = 60;
     }
@@ -140,7 +137,7 @@ public class GameManager : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            if (((QuitMenu)MenuManager.instance.quitMenu).onScene == false)
+            if (MenuManager.instance.quitMenu.onScene == false)
             {
                 MenuManager.instance.quitMenu.Show();
             }

@@ -24,24 +24,20 @@ public class Item : MonoBehaviour {
             // Only stages 1 to 4 have sprites. Any other stage leaves the scene's own sprite in
             // place.
             if (GameManager.instance.currentStage == 1) {
-                Sprite tempSprite = stage1;
-                shadow.sprite = tempSprite;
-                item.sprite = tempSprite;
+                shadow.sprite = stage1;
+                item.sprite = stage1;
             }
             if (GameManager.instance.currentStage == 2) {
-                Sprite tempSprite = stage2;
-                shadow.sprite = tempSprite;
-                item.sprite = tempSprite;
+                shadow.sprite = stage2;
+                item.sprite = stage2;
             }
             if (GameManager.instance.currentStage == 3) {
-                Sprite tempSprite = stage3;
-                shadow.sprite = tempSprite;
-                item.sprite = tempSprite;                
+                shadow.sprite = stage3;
+                item.sprite = stage3;
             }
             if (GameManager.instance.currentStage == 4) {
-                Sprite tempSprite = stage4;
-                shadow.sprite = tempSprite;
-                item.sprite = tempSprite;                
+                shadow.sprite = stage4;
+                item.sprite = stage4;
             }
         }
     }

@@ -291,7 +291,7 @@ public class Progress  {
 	private static string time2;
 	public static string Time2 {
 		get {
-			time2 = PlayerPrefs.GetString ("time2"); ;
+			time2 = PlayerPrefs.GetString ("time2");
 			return time2;
 		}
 		set {
@@ -302,7 +302,7 @@ public class Progress  {
 	private static string time1;
 	public static string Time1 {
 		get {
-			time1 = PlayerPrefs.GetString ("time1"); ;
+			time1 = PlayerPrefs.GetString ("time1");
 			return time1;
 		}
 		set {
@@ -313,7 +313,7 @@ public class Progress  {
 	private static string time0;
 	public static string Time0 {
 		get {
-			time0 = PlayerPrefs.GetString ("time0"); ;
+			time0 = PlayerPrefs.GetString ("time0");
 			return time0;
 		}
 		set {
@@ -412,8 +412,7 @@ public class Progress  {
     static void CalculateScore(int stage) {
         int score = 0;
         for (int i = 1; i <= 45; i++) {
-            int tmp = LoadLevel(stage, i, "score");
-            score += tmp;
+            score += LoadLevel(stage, i, "score");
         }
         totalScore += score;
     }
@@ -456,12 +455,12 @@ public class Progress  {
     /// counted.
     /// </summary>
     public static int AvailableLevel(int stage) {
-        int tmp = 0;
+        int count = 0;
         for (int i = 1; i <= 100; i++) {
             if (LoadLevel(stage, i, "open") == 1)
-                tmp++;
+                count++;
         }
-        return tmp;
+        return count;
     }
 
     /// <summary>

@@ -48,9 +48,6 @@ public class Shutter : MonoBehaviour {
 				bg.color = Color.black;
 			}
 		}
-		if (delay == 0)
-			delay = 0;
-	
 		screenFade.gameObject.SetActive(true);
 		// Alpha is reset to 0 on every Show, so the fade always starts from clear, even if the
 		// overlay was already showing.
@@ -64,7 +61,6 @@ public class Shutter : MonoBehaviour {
 	/// beforeComplete runs at once, before any fade begins.
 	/// </summary>
 	public void Hide(float delay = 0, Callback beforeComplete = null, float delayBeforeStart = 0){
-		if(delayBeforeStart == 0) delayBeforeStart = 0;
 		if (beforeComplete != null)
 			beforeComplete ();
 		// The wait uses real time, so a delayed Hide still runs while timeScale is 0.

@@ -30,7 +30,7 @@ public class StoreMenu : Menu {
 		// price is replaced by a label.
 		if(Progress.Ads != 1){
 				bt1.interactable = true;
-				Value1.text = StoreManager.instance.GetPrice(StoreManager.Unlock.no_ads);;
+				Value1.text = StoreManager.instance.GetPrice(StoreManager.Unlock.no_ads);
 		}
 		else{
 				Value1.text = "Accured";
