@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>The gameplay jobs, through the main scene and the level scenes as the example builds them.</summary>
+/// <summary>The gameplay, through the main scene and the level scenes as the example builds them.</summary>
 public class LevelTests
 {
     static Rigidbody2D Body(string name) { return EngineHost.Find(name).GetComponent<Rigidbody2D>(); }

@@ -4,7 +4,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The menu jobs, each from the start of the main scene with the example's commands.</summary>
+/// <summary>The menus, each from the start of the main scene with the example's commands.</summary>
 public class MenuTests
 {
     static float X(string path) { return EngineHost.Find(path).transform.position.x; }

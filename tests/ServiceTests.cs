@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-/// <summary>The jobs that reach outside services, through their stand-ins.</summary>
+/// <summary>The parts that reach outside services, through their stand-ins.</summary>
 public class ServiceTests
 {
     static bool Clickable(Play play, string path)
